@@ -87,7 +87,6 @@ namespace DesktopAlert
             this.Left = workingArea.Right - this.Width - this.BorderThickness.Right;
             this.Top = workingArea.Bottom - this.Height - this.BorderThickness.Bottom;
 
-            _fadeInAnimation.Completed += new EventHandler(_fadeInAnimation_Completed);
             this.BeginAnimation(Window.OpacityProperty, _fadeInAnimation);
 
         }
